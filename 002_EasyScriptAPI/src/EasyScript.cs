@@ -387,7 +387,7 @@ namespace EasyScriptAPI
                     }
                     else
                     {
-                        if (currentMetaData.ProtocolVersion.Length > 0)
+                        if (!String.IsNullOrEmpty(currentMetaData.ProtocolVersion))
                         {
                             // Only the first character of the protocol version is kept, so "A1"
                             // becomes "A". Listeners receive the shortened value.
