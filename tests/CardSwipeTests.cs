@@ -87,6 +87,16 @@ namespace Tests {
             }
             Assert.Equal(new[] { "card" }, listener.Events);
             Assert.Contains("Issuer: VISA", listener.Swipe.ToString());
+
+            // A swipe that fails the whole sentinel is refused, and the stream goes on after it.
+            foreach (char c in "!SXCARD A x") {
+                es.Parse(c);
+            }
+            Assert.Throws<CardSwipeInvalidException>(() => es.Parse('\r'));
+            foreach (char c in Swipe(Visa)) {
+                es.Parse(c);
+            }
+            Assert.Equal(new[] { "card", "card" }, listener.Events);
         }
 
         [Fact]

@@ -29,13 +29,16 @@ namespace ASPNetExample
                     // create and base64 encode the image
                     using (System.IO.MemoryStream imageStream = new System.IO.MemoryStream())
                     {
-                        processor.RenderSignature(
+                        using (System.Drawing.Image image = processor.RenderSignature(
                             sig,
                             System.Drawing.Color.Black, // will render signature lines in this color
                             System.Drawing.Color.White, // bitmap background color
                             2, // create 2:1 zoomed in signature image, good for resolution
                             2.0 // signature plot line width
-                        ).Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
+                        ))
+                        {
+                            image.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
+                        }
 
                         // Embeds the PNG in the page as a data URI, so no separate image request
                         // is needed.

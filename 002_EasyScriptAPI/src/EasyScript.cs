@@ -143,7 +143,10 @@ namespace EasyScriptAPI
             Graphics g = Graphics.FromImage(bmp);
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.AntiAlias;
             System.Drawing.GraphicsUnit units = System.Drawing.GraphicsUnit.Pixel;
-            g.FillRectangle(new SolidBrush(backColor), bmp.GetBounds(ref units));
+            using (SolidBrush brush = new SolidBrush(backColor))
+            {
+                g.FillRectangle(brush, bmp.GetBounds(ref units));
+            }
 
             Pen p = new Pen(foreColor, lineThickness);
             p.LineJoin = LineJoin.Round;
@@ -163,6 +166,8 @@ namespace EasyScriptAPI
                 }
             }
 
+            p.Dispose();
+            g.Dispose();
             return bmp;
         }
 
@@ -239,13 +244,18 @@ namespace EasyScriptAPI
             BlockingEasyScriptListener esl = new BlockingEasyScriptListener();
             AddListener(esl);
 
-            for (int x = 0; x < sig.Length; x++)
+            // The temporary listener is removed even when Parse throws.
+            try
             {
-                this.Parse(sig[x]);
+                for (int x = 0; x < sig.Length; x++)
+                {
+                    this.Parse(sig[x]);
+                }
             }
-
-            // The temporary listener is removed only when the loop finishes without an exception.
-            RemoveListener(esl);
+            finally
+            {
+                RemoveListener(esl);
+            }
 
             // Input that never reaches the end of a signature is rejected even if its start was
             // valid.
@@ -498,8 +508,19 @@ namespace EasyScriptAPI
                         {
                             // Only the first sentinel character was checked on the way in.
                             // ParseCardSwipe checks the whole sentinel here and may throw out of
-                            // Parse.
-                            CardSwipe swipe = ParseCardSwipe(this.cardBuffer.ToString());
+                            // Parse. The states are reset before it leaves, so the caller can keep
+                            // feeding characters after catching.
+                            CardSwipe swipe;
+                            try
+                            {
+                                swipe = ParseCardSwipe(this.cardBuffer.ToString());
+                            }
+                            catch
+                            {
+                                cardState = EasyScriptCardState.Unknown;
+                                this.currentState = EasyScriptState.Unknown;
+                                throw;
+                            }
                             foreach (IEasyScriptEventListener esl in this.listeners)
                             {
                                 esl.CardSwipe(swipe);
