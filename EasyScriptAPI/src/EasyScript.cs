@@ -233,7 +233,7 @@ namespace EasyScriptAPI
                 throw new SignatureInvalidException("Signature is empty", 0);
             }
 
-            if (sig.ToCharArray()[0] != signatureProtocol.GetStartStream())
+            if (sig[0] != signatureProtocol.GetStartStream())
             {
                 throw new SignatureInvalidException("Signature does not start with the start sentinal", 0);
             }
