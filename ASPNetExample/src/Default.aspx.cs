@@ -33,8 +33,8 @@ namespace ASPNetExample
                             sig,
                             System.Drawing.Color.Black, // will render signature lines in this color
                             System.Drawing.Color.White, // bitmap background color
-                            2, // create 2:1 zoomed in signature image, good for resolution
-                            2.0 // signature plot line width
+                            2, // signature plot line width
+                            2.0 // create 2:1 zoomed in signature image, good for resolution
                         ))
                         {
                             image.Save(imageStream, System.Drawing.Imaging.ImageFormat.Png);
